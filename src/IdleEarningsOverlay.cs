@@ -120,14 +120,13 @@ public sealed class IdleEarningsOverlay : Singleton<IdleEarningsOverlay>
 
     void Update ()
     {
-        // Polls every frame until a video is available. ActivateX2 then disables this component,
-        // which stops the polling.
+        // Polls every frame for a video. The component stays enabled, so FixedUpdate keeps saving
+        // the time.
         if (VoodooSauce.IsRewardedVideoAvailable()) ActivateX2();
     }
 
     private void ActivateX2 ()
     {
-        enabled = false;
         collectX2.enabled = true;
         collectX2Image.color = collectX2Color;
         collectX2Spinner.Hide();

@@ -1,0 +1,4 @@
+public interface IInitializationCallback
+{
+    void OnInitialized ();
+}
