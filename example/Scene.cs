@@ -18,8 +18,10 @@ public static class Scene
         Make("IdleEarnings").With<Button>().Label("Cost").Label("Stage").With<IdleEarningsUI>();
 
         GameObject jauge = Make("Jauge").With<Jauge>(), score = Make("ScoreBox", jauge), best = Make("BestScoreBox", jauge);
+        Image fill = Make("Fill", jauge).AddComponent<Image>();
+        fill.fillAmount = 0;
         Serialize(jauge.GetComponent<Jauge>(), ("goalText", NewText("Goal", jauge)), ("instruction", NewText("Instruction", jauge)),
-            ("fill", Make("Fill", jauge).AddComponent<Image>()), ("scoreBox", score.transform), ("scoreText", NewText("Score", score)),
+            ("fill", fill), ("scoreBox", score.transform), ("scoreText", NewText("Score", score)),
             ("bestScoreBox", best.transform), ("bestScoreText", NewText("BestScore", best)));
 
         Make("LevelUp").With<Animation>().With<LevelUp>();

@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// One scene for the class, as the example lays it out; each test compares before and after.
+// One scene for the class; each test compares before and after.
 public class GameTests
 {
     private static readonly string start;
