@@ -134,6 +134,7 @@ public sealed class IdleEarningsOverlay : Singleton<IdleEarningsOverlay>
 
     private void DeactivateX2 ()
     {
+        enabled = true;
         collectX2.enabled = false;
         collectX2Image.color = Utility.HexToColor("828080");
         collectX2Spinner.Show();
