@@ -85,10 +85,10 @@ public class Jauge : Singleton<Jauge>
 
         bestScoreText.text = bestScore.ToString();
         
-        float i = Mathf.Clamp01(bestScore / (float) nextGoal);
+        float c = Mathf.Clamp01(bestScore / (float) nextGoal);
         
-        bestScoreBox.anchorMin = new Vector2(i, bestScoreBox.anchorMin.y);
-        bestScoreBox.anchorMax = new Vector2(i, bestScoreBox.anchorMax.y);
+        bestScoreBox.anchorMin = new Vector2(c, bestScoreBox.anchorMin.y);
+        bestScoreBox.anchorMax = new Vector2(c, bestScoreBox.anchorMax.y);
     }
 
     public static int GetBestScore ()
